@@ -8,7 +8,6 @@ using Xamarin.Forms.Xaml;
 
 namespace TestKnit
 {
-    [XamlFilePath("AppShell.xaml")]
     public partial class AppShell : Shell
     {
         /// <summary>
@@ -37,7 +36,7 @@ namespace TestKnit
             ShareTextRequest request = new ShareTextRequest
             {
                 Text = storeLink,
-                Title = Resources.AppResources.SharePopUpTitle
+                Title = TestKnit.Resources.AppResources.SharePopUpTitle
             };
             await Share.RequestAsync(request);
         }

@@ -63,6 +63,10 @@ namespace TestKnit
         MenuLinkRateAppClicked,
 
         MenuLinkInstaClicked,
-        Error_OnDisappearingRowCount
+        Error_OnDisappearingRowCount,
+
+        InAppBillingPremium,
+
+        InAppBillingNonPremium
     }
 }

@@ -4,7 +4,6 @@ using Xamarin.Forms.PancakeView;
 using TestKnit.Controls;
 using TestKnit.Resources;
 
-using TestKnit.Services;
 
 using TestKnit.ViewModels;
 
@@ -23,11 +22,6 @@ namespace TestKnit
         private Label Label_NoProject;
         private AdControlView AdsContainer;
         private AbsoluteLayout Purchase_Modal_Container;
-
-        public MainPage()
-        {
-            InitializeComponent();
-        }    
 
         /// <summary>
         /// Builds the page in code. Fields must be assigned here before any handler uses them.
@@ -310,7 +304,8 @@ namespace TestKnit
         {
             if (Resources != null && Resources.TryGetValue(key, out object value))
                 return (T)value;
-            return (T)Application.Current.Resources[key];
+            var found = Application.Current.Resources[key];
+            return found is OnPlatform<T> onPlatform ? onPlatform : (T)found;
         }
 
         /// <summary>

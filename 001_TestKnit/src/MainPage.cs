@@ -3,7 +3,9 @@ using Xamarin.Forms.PancakeView;
 
 namespace TestKnit {
     public partial class MainPage : ContentPage {
-        private sealed partial class ab {
+        private sealed partial class ProjectItemTemplate {
+            internal MainPage root;
+
             /// <summary>
             /// Builds one project card: a row with the tappable content (pin button, name and parts
             /// labels) growing to fill the width, followed by a fixed-width edit button.
@@ -100,7 +102,8 @@ namespace TestKnit {
             private object FindResource(string key) {
                 if (root.Resources != null && root.Resources.TryGetValue(key, out var value))
                     return value;
-                return Application.Current.Resources[key];
+                var found = Application.Current.Resources[key];
+                return found is OnPlatform<string> onPlatform ? (string)onPlatform : found;
             }
         }
     }

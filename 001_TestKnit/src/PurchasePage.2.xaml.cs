@@ -19,18 +19,12 @@ namespace TestKnit
 		private Button Button_Buy;
 		private Button Button_Restore;
 
-		public PurchasePage()
-		{
-			InitializeComponent();
-
-			this.Reload();
-		}
-
 		//Layout
 
 		private static T FindResource<T>(string key)
 		{
-			return (T)Application.Current.Resources[key];
+			var value = Application.Current.Resources[key];
+			return value is OnPlatform<T> onPlatform ? onPlatform : (T)value;
 		}
 
 		private View CreateListItem(string text, Thickness margin)
@@ -147,30 +141,6 @@ namespace TestKnit
 			panel.SetAppThemeColor(VisualElement.BackgroundColorProperty, Color.White, FindResource<Color>("BgDarken"));
 
 			Content = panel;
-		}
-
-
-		//Event handlers
-
-		//Buy and Restore
-		private void Button_Buy_Handler(object sender, EventArgs e)
-		{
-			// Both buttons share this handler; the StyleId set in InitializeComponent decides
-			// which purchase runs, so renaming a StyleId silently makes that button do nothing.
-			var button = sender as Button;
-			var buttonTag = button.StyleId;
-
-			Console.WriteLine($"BUTTON: {buttonTag}");
-
-			if (buttonTag == "Button_Buy")
-			{
-				CrossInAppBilling.Current.PurchaseAsync(ConfigurationStatics.InAppPurchaseSKU, ItemType.InAppPurchase);
-			}
-			else if (buttonTag == "Button_Restore")
-			{
-				// Restore requests the same SKU as a Subscription rather than an InAppPurchase.
-				CrossInAppBilling.Current.PurchaseAsync(ConfigurationStatics.InAppPurchaseSKU, ItemType.Subscription);
-			}
 		}
 	}
 }

@@ -9,7 +9,6 @@ using Xamarin.Forms;
 using System.Globalization;
 using TestKnit.Models;
 using Xamarin.Forms.Xaml;
-using TestKnit.Services;
 using Xamarin.Essentials;
 using TestKnit.Resources;
 using TestKnit.Interfaces;

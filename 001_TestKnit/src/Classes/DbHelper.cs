@@ -1,6 +1,5 @@
 using SQLite;
 using TestKnit.Interfaces;
-using TestKnit.DataService;
 using TestKnit.Models;
 using Xamarin.Forms;
 using System.Linq;

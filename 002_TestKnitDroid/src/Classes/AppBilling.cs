@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Plugin.InAppBilling;
 using TestKnit.Interfaces;
+using TestKnit.Models;
 using Xamarin.Forms;
 
 namespace TestKnit.Droid.Classes
@@ -22,12 +23,12 @@ namespace TestKnit.Droid.Classes
             {
                 var connected = await billing.ConnectAsync(true);
                 if (connected == false)
-                    return Tuple.Create((bool?)null, AppBillingIssues.CannotConnectToInAppBilling.ToString());
+                    return Tuple.Create((bool?)null, AppBillingIssues.NotConnected.ToString());
 
                 var purchases = await billing.GetPurchasesAsync(ItemType.InAppPurchase);
                 var hasPremiumAccessAlreadyBeenPurchasedAndAcknowledged = purchases?.Any(p => p.ProductId == _productId) == true;
                 if (hasPremiumAccessAlreadyBeenPurchasedAndAcknowledged)
-                    return Tuple.Create((bool?)true, AppBillingIssues.PurchasedAlreadyRestore.ToString());
+                    return Tuple.Create((bool?)true, AppBillingIssues.AlreadyPurchased.ToString());
 
                 if (tryPurchase) {
                     var payload = DependencyService.Get<IInAppBillingVerifyPurchase>();
@@ -35,22 +36,32 @@ namespace TestKnit.Droid.Classes
                     if (purchase != null && purchase.State == PurchaseState.Purchased && string.IsNullOrEmpty(purchase.PurchaseToken) == false)
                     {
                         await billing.AcknowledgePurchaseAsync(purchase.PurchaseToken);
-                        return Tuple.Create((bool?)true, AppBillingIssues.PurchaseSuccessful.ToString());
+                        return Tuple.Create((bool?)true, AppBillingIssues.NowPurchased.ToString());
                     }
                     else
-                        return Tuple.Create((bool?)false, AppBillingIssues.PurchaseUnsuccessfull.ToString());
+                        return Tuple.Create((bool?)false, AppBillingIssues.PurchaseFails.ToString());
                 }
                 else
-                    return Tuple.Create((bool?)false, AppBillingIssues.NotPurchasedAlreadyRestore.ToString());
+                    return Tuple.Create((bool?)false, AppBillingIssues.NeverPurchased.ToString());
             }
-            catch (InAppBillingPurchaseException)
+            catch (InAppBillingPurchaseException purchaseEx)
             {
-                return Tuple.Create((bool?)false, AppBillingIssues.PurchaseException.ToString());
+                await firebaseDdb.SendPurchaseError(new PurchaseExceptionDetails
+                {
+                    ErrorCode = purchaseEx.HResult,
+                    Message = purchaseEx.Message,
+                    TargetSiteName = purchaseEx.TargetSite?.Name,
+                    Source = purchaseEx.Source,
+                    InnerException = purchaseEx.InnerException?.Message,
+                    PurchaseError = tryPurchase ? "purchasing" : "restoring",
+                    HelpLink = purchaseEx.HelpLink
+                });
+                return Tuple.Create((bool?)false, AppBillingIssues.PurchaseFails.ToString());
             }
             catch (Exception ex)
             {
                 if (tryPurchase)
-                    return Tuple.Create((bool?)null, AppBillingIssues.UnknownExceptionPurchasing.ToString());
+                    return Tuple.Create((bool?)null, AppBillingIssues.ErrorUndefined.ToString());
                 else
                     return Tuple.Create((bool?)null, ex.Message);
             }
