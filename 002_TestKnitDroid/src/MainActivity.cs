@@ -12,6 +12,7 @@ using Xamarin.Forms;
 [assembly: Dependency(typeof(NativeFeatures))]
 [assembly: Dependency(typeof(FirebaseAnalyticsService))]
 [assembly: Dependency(typeof(FacebookAnalytics))]
+[assembly: Dependency(typeof(TestKnit.Classes.FirebaseDdbUpdate))]
 [assembly: ExportRenderer(typeof(AdControlView), typeof(AdViewRenderer))]
 
 namespace TestKnit.Droid

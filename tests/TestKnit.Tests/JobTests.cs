@@ -302,7 +302,7 @@ namespace TestKnit.Tests
             });
 
             using var failing = new TestPhone();
-            CrossInAppBilling.Current = new TestBilling { PurchaseThrows = true };
+            CrossInAppBilling.Current = new TestBilling { PurchaseThrows = new InAppBillingPurchaseException("The store refused the purchase") };
             failing.Start();
             Constants.FirebaseDdb = $"http://127.0.0.1:{port}/";
             failing.Tap("[Buy a major app project]").Tap("[BUY PRO 5,99€]");
