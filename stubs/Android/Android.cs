@@ -49,17 +49,6 @@ namespace Android.OS
 
         public override void Post(SendOrPostCallback d, object state) => _queue.Add(() => d(state));
 
-        public override void Send(SendOrPostCallback d, object state)
-        {
-            if (Thread.CurrentThread == Thread) d(state);
-            else
-            {
-                using var done = new ManualResetEventSlim();
-                Post(_ => { d(state); done.Set(); }, null);
-                done.Wait();
-            }
-        }
-
         public override void OperationStarted() => Interlocked.Increment(ref _pendingOperations);
 
         public override void OperationCompleted() => Interlocked.Decrement(ref _pendingOperations);
