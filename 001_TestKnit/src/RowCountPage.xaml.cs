@@ -147,19 +147,16 @@ namespace TestKnit
 
         private void Button_RowsDown(object sender, EventArgs e) => UpdateRows(-_rowCount.RowNudge);
 
-        private void Button_SecondCountUp(object sender, EventArgs e)
+        private void UpdateSecondCount(int countToAdd)
         {
-            _rowCount.SecondCount++;
+            _rowCount.SecondCount += countToAdd;
             _knitRowCountAPI.UpdateRowCountInDB(_rowCount);
             ShowCounts();
         }
 
-        private void Button_SecondCountDown(object sender, EventArgs e)
-        {
-            _rowCount.SecondCount--;
-            _knitRowCountAPI.UpdateRowCountInDB(_rowCount);
-            ShowCounts();
-        }
+        private void Button_SecondCountUp(object sender, EventArgs e) => UpdateSecondCount(1);
+
+        private void Button_SecondCountDown(object sender, EventArgs e) => UpdateSecondCount(-1);
 
         private void Button_StartStopStopwatch(object sender, EventArgs e)
         {

@@ -127,9 +127,11 @@ namespace TestKnit.Tests
         public void RowCounter_CountsAndKeepsCountNotesAndStopwatch()
         {
             using var phone = new TestPhone().Start();
-            phone.AddProject("Scarf", stopwatch: true).Tap("(tap) Scarf");
+            phone.AddProject("Scarf", stopwatch: true, secondCounter: true).Tap("(tap) Scarf");
             phone.Tap("[<F0415>]").Tap("[<F0415>]").Tap("[<F0415>]").Tap("[<F0374>]");
             Assert.Contains("2 rows", phone.Screen);
+            phone.Do("tap", "[Reset]", next: 3);
+            Assert.Contains("8. 1\n", phone.Screen);
             phone.Tap("[<F040A>]").Type("editor:", "cable at row 12").Tap("[<F004D>]");
             Assert.Contains("1. 3\n", phone.Screen);
 
@@ -143,6 +145,7 @@ namespace TestKnit.Tests
             phone.Tap("(tap) Scarf");
             var screen = phone.Screen;
             Assert.Contains("2 rows", screen);
+            Assert.Contains("8. 1\n", screen);
             Assert.Contains("editor: cable at row 12", screen);
             Assert.Contains("01:00:0", screen);
             Assert.Contains("[<F03E4>]", screen);

@@ -92,11 +92,12 @@ namespace TestKnit.Tests
         /// <summary>
         /// Adds a project from the list with the + button, as a user would.
         /// </summary>
-        public TestPhone AddProject(string name, bool parts = false, bool stopwatch = false)
+        public TestPhone AddProject(string name, bool parts = false, bool stopwatch = false, bool secondCounter = false)
         {
             Tap("[<F0415>]").Type("(Ex. Scarf)", name);
             if (parts) Toggle("Parts");
             if (stopwatch) Toggle("Count time");
+            if (secondCounter) Toggle("Second Counter");
             return Tap("(tap) SAVE");
         }
 
