@@ -18,17 +18,6 @@ namespace TestKnit.Tests
     /// </summary>
     public class JobTests
     {
-        static TestPhone Seed<T>(TestPhone phone, params T[] rows)
-        {
-            Directory.CreateDirectory(Path.GetDirectoryName(phone.DbPath));
-            using var conn = new SQLiteConnection(phone.DbPath, true);
-            conn.CreateTable<T>();
-            conn.InsertAll(rows);
-            return phone;
-        }
-
-        static SQLiteConnection Db(TestPhone phone) => new SQLiteConnection(phone.DbPath, true);
-
         [Theory]
         [InlineData(0, "0")]
         [InlineData(999, "999")]
@@ -36,7 +25,7 @@ namespace TestKnit.Tests
         [InlineData(2000000, "2m")]
         public void Start_ShowsTheProjectListWithTheLifetimeTotal(int rows, string shown)
         {
-            using var phone = Seed(new TestPhone(), new MainStatRowCount { RowCount = rows }).Start();
+            using var phone = new TestPhone().Insert(new MainStatRowCount { RowCount = rows }).Start();
             var screen = phone.Screen;
             Assert.StartsWith("== MainPage | theme Light ==", screen);
             Assert.Contains($"1. {shown}\n", screen);
@@ -59,7 +48,7 @@ namespace TestKnit.Tests
                 .Type("(Ex. Cascade 220 Superwash)", "Merino").Type("(Ex. 8842)", "42").Toggle("Count time").Tap("(tap) SAVE");
             Assert.Contains("(tap) Scarf", phone.Screen);
 
-            using (var conn = Db(phone))
+            using (var conn = phone.Db())
             {
                 var saved = conn.Table<KnitProject>().Single();
                 Assert.Equal(("Scarf", "4mm", "Merino", "42", true, false, false), (saved.ProjectName, saved.NeedleSize, saved.YarnDetails, saved.DyeLot, saved.StopwatchVisible.Value, saved.SecondCounterVisible.Value, saved.HasMultiParts));
@@ -84,7 +73,7 @@ namespace TestKnit.Tests
 
             phone.Tap("[<F01D8>]").Tap("(tap) <F0A7A> | Delete").Answer("Yes");
             Assert.DoesNotContain("(tap) Shawl", phone.Screen);
-            using var conn = Db(phone);
+            using var conn = phone.Db();
             Assert.Empty(conn.Table<KnitProject>().ToList());
             Assert.Empty(conn.Table<KnitSubProject>().ToList());
             Assert.Empty(conn.Table<KnitRowCount>().ToList());
@@ -135,7 +124,7 @@ namespace TestKnit.Tests
             phone.Tap("[<F040A>]").Type("editor:", "cable at row 12").Tap("[<F004D>]");
             Assert.Contains("1. 3\n", phone.Screen);
 
-            using (var conn = Db(phone))
+            using (var conn = phone.Db())
             {
                 var counter = conn.Table<KnitRowCount>().Single();
                 Assert.True(counter.IsTimerActive);
@@ -173,7 +162,7 @@ namespace TestKnit.Tests
             Assert.Contains("(tap) Right sock | 0 row", phone.Screen);
             phone.Tap("[<F01D8>]").Tap("Delete Part").Answer("Yes");
             Assert.DoesNotContain("Right sock", phone.Screen);
-            using var conn = Db(phone);
+            using var conn = phone.Db();
             Assert.Equal(new[] { "Left" }, conn.Table<KnitSubProject>().ToList().Select(p => p.PartName));
         }
 
@@ -189,7 +178,7 @@ namespace TestKnit.Tests
                 Assert.Contains("Support Knit Counter and Buy Pro", free.Screen);
             }
 
-            using var pro = Seed(new TestPhone(), new RowStats { RowCount = 7, DateYear = DateTime.Now.Year, DateMonth = DateTime.Now.Month, DateDay = DateTime.Now.Day });
+            using var pro = new TestPhone().Insert(new RowStats { RowCount = 7, DateYear = DateTime.Now.Year, DateMonth = DateTime.Now.Month, DateDay = DateTime.Now.Day });
             CrossInAppBilling.Current = new TestBilling { OwnsPro = true };
             pro.Start().Tap("[<F035C>]").Tap("menu: Project Stats");
             var lines = pro.Screen.Split('\n');

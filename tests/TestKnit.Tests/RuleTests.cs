@@ -22,15 +22,6 @@ namespace TestKnit.Tests
     /// </summary>
     public class RuleTests
     {
-        static SQLiteConnection Db() => new SQLiteConnection(App._ddbLocation, true);
-
-        static void Insert<T>(params T[] rows)
-        {
-            using var conn = Db();
-            conn.CreateTable<T>();
-            conn.InsertAll(rows);
-        }
-
         static RowStats Day(DateTime day, int rows) => new RowStats { RowCount = rows, DateYear = day.Year, DateMonth = day.Month, DateDay = day.Day };
 
         [Fact]
@@ -38,7 +29,7 @@ namespace TestKnit.Tests
         {
             using var phone = new TestPhone().Start();
             var today = DateTime.Now;
-            Insert(Day(today, 200), Day(today.AddDays(-1), 50), Day(today.AddDays(-2), 10), Day(today.AddDays(-20), 999));
+            phone.Insert(Day(today, 200), Day(today.AddDays(-1), 50), Day(today.AddDays(-2), 10), Day(today.AddDays(-20), 999));
 
             var stats = new StatsDbApi().GetWeeklyRowStats(400);
 
@@ -56,7 +47,7 @@ namespace TestKnit.Tests
         {
             using var phone = new TestPhone().Start();
             var thisMonth = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
-            Insert(Day(thisMonth, 5), Day(thisMonth.AddDays(1), 3), Day(thisMonth.AddMonths(-1), 4), Day(thisMonth.AddMonths(-12), 100));
+            phone.Insert(Day(thisMonth, 5), Day(thisMonth.AddDays(1), 3), Day(thisMonth.AddMonths(-1), 4), Day(thisMonth.AddMonths(-12), 100));
 
             var stats = new StatsDbApi().GetMonthlyRowStats(300);
 
@@ -82,11 +73,11 @@ namespace TestKnit.Tests
         {
             using var phone = new TestPhone().Start();
             var api = new StatsDbApi();
-            Insert(new MainStatRowCount { Id = 1, RowCount = 77 });
+            phone.Insert(new MainStatRowCount { Id = 1, RowCount = 77 });
             Assert.Equal(0, api.GetSumCurrentRowCounts());
             Assert.Equal(77, api.GetMainRowCount());
 
-            Insert(new KnitRowCount { MainProjectId = 1, CurrentRowCount = 12 }, new KnitRowCount { MainProjectId = 2, CurrentRowCount = 30 });
+            phone.Insert(new KnitRowCount { MainProjectId = 1, CurrentRowCount = 12 }, new KnitRowCount { MainProjectId = 2, CurrentRowCount = 30 });
             Assert.Equal(42, api.GetSumCurrentRowCounts());
             Assert.Equal(42, api.GetMainRowCount());
         }
@@ -108,7 +99,7 @@ namespace TestKnit.Tests
             api.UpdateRowCountAndRowCountStats(counter, 1);
 
             Assert.Equal(4, new StatsDbApi().GetMainRowCount());
-            using var conn = Db();
+            using var conn = phone.Db();
             Assert.Equal(4, conn.Table<RowStats>().Single().RowCount);
             Assert.Equal(2, conn.Table<KnitRowCount>().Single().CurrentRowCount);
         }
@@ -160,11 +151,11 @@ namespace TestKnit.Tests
             var parts = new KnitSubProjectAPI();
             parts.AddNewKnitSubProject(new KnitSubProject { MainProjectId = 1, PartName = "Left" });
             parts.AddNewKnitSubProject(new KnitSubProject { MainProjectId = 1, PartName = "Right" });
-            Insert(new KnitRowCount { MainProjectId = 1, SubProjectId = 1, CurrentRowCount = 1 }, new KnitRowCount { MainProjectId = 1, SubProjectId = 2, CurrentRowCount = 5 });
+            phone.Insert(new KnitRowCount { MainProjectId = 1, SubProjectId = 1, CurrentRowCount = 1 }, new KnitRowCount { MainProjectId = 1, SubProjectId = 2, CurrentRowCount = 5 });
 
             Assert.Equal(new[] { "Right: 5 rows", "Left: 1 row" }, parts.GetAllSubProjects(1).Select(p => $"{p.PartName}: {p.CurrentRowCountValueFormatted}"));
             Assert.True(parts.DeleteSubProjectById(1, 2));
-            using var conn = Db();
+            using var conn = phone.Db();
             Assert.Equal(new[] { 1 }, conn.Table<KnitRowCount>().ToList().Select(c => c.SubProjectId));
         }
 

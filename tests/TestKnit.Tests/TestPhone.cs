@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using Plugin.InAppBilling;
+using SQLite;
 using TestKnit.Device;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
@@ -54,6 +55,20 @@ namespace TestKnit.Tests
                 .Select(f => (f, f.GetValue(null))).ToArray());
 
         public string DbPath => Path.Combine(Home, "Documents", Constants.DbName);
+
+        public SQLiteConnection Db() => new SQLiteConnection(DbPath, true);
+
+        /// <summary>
+        /// Puts rows into the phone's database, before or after the start.
+        /// </summary>
+        public TestPhone Insert<T>(params T[] rows)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(DbPath));
+            using var conn = Db();
+            conn.CreateTable<T>();
+            conn.InsertAll(rows);
+            return this;
+        }
 
         /// <summary>
         /// A new process: the app's statics start over, then MainActivity is launched.
