@@ -118,7 +118,7 @@ namespace TestKnit
                 {
                     await DisplayAlert("Error", "Can't Save SubProject in Database", "Ok");
                 }
-                await Navigation.PushAsync(new SubProjectPage(_mainProjectId, _mainProjectName));
+                await Navigation.PopAsync();
             }
             else
             {   // form error if empty
@@ -135,7 +135,7 @@ namespace TestKnit
                 {
                     await DisplayAlert("Database Error", "Can't delete part for now", "Ok");
                 }
-                await Navigation.PushAsync(new SubProjectPage(_mainProjectId, _mainProjectName));
+                await Navigation.PopAsync();
             }
         }
 

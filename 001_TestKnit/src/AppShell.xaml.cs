@@ -50,7 +50,7 @@ namespace TestKnit
         {
             _firebaseService?.LogEvent(FirebaseEvents.MenuLinkRateAppClicked);
             // The rated flag is saved before the browser opens, so it stays set even if both links
-            // fail to open.
+            // fail to open. If the store link fails too, nothing more is tried.
             _appRating.UpdateUsageDetails(new UsageDetails() { Id = 1, HasAlreadyRated = true });
             try
             {
@@ -58,7 +58,11 @@ namespace TestKnit
             }
             catch
             {
-                await Browser.OpenAsync(_nativeFeatures.GetStoreLink());
+                try
+                {
+                    await Browser.OpenAsync(_nativeFeatures.GetStoreLink());
+                }
+                catch { }
             }
 
         }

@@ -30,7 +30,7 @@ namespace TestKnit
 
         #region *** Properties ***
 
-        private static ObservableCollection<KnitProjectViewModel> _knitProjectsList { get; set; }
+        private ObservableCollection<KnitProjectViewModel> _knitProjectsList { get; set; }
         public static int _currentProjectCount { get; set; }
         public static int _mainRowCountStat { get; set; }
         private static bool _firstLaunch { get; set; }
@@ -169,8 +169,12 @@ namespace TestKnit
                         catch
                         {
                             // If the review link cannot be opened, the general store link is tried
-                            // instead. An exception from this second call is not caught here.
-                            await Browser.OpenAsync(_nativeFeatures.GetStoreLink(), BrowserLaunchMode.SystemPreferred);
+                            // instead. If that fails too, nothing more is tried.
+                            try
+                            {
+                                await Browser.OpenAsync(_nativeFeatures.GetStoreLink(), BrowserLaunchMode.SystemPreferred);
+                            }
+                            catch { }
                         }
                     }
                     else

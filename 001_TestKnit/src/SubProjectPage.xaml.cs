@@ -125,7 +125,7 @@ namespace TestKnit
 
         private async void Button_NavigationBack(object sender, EventArgs e)
         {
-            await Navigation.PushAsync(new MainPage());
+            await Navigation.PopAsync();
         }
 
         private async void Button_Close_Modal(object sender, EventArgs e)

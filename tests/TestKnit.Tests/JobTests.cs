@@ -164,6 +164,11 @@ namespace TestKnit.Tests
             Assert.DoesNotContain("Right sock", phone.Screen);
             using var conn = phone.Db();
             Assert.Equal(new[] { "Left" }, conn.Table<KnitSubProject>().ToList().Select(p => p.PartName));
+
+            phone.Tap("[<F004D>]");
+            Assert.StartsWith("== MainPage", phone.Screen);
+            phone.Command("back");
+            Assert.True(phone.Phone.IsClosed);
         }
 
         [Fact]
@@ -266,6 +271,31 @@ namespace TestKnit.Tests
             }
             using (var phone = new TestPhone(home: home).Start())
                 Assert.DoesNotContain("-- sheet", phone.Screen);
+        }
+
+        class NoStoreLinks : INativeFeatures
+        {
+            public string GetStoreLink() => "no store";
+            public string GetAppReviewLink() => "no store";
+            public string GetDeveloperPageLink() => "no store";
+        }
+
+        [Fact]
+        public void RatingLinks_ThatThePhoneCannotOpen_LeaveTheAppRunning()
+        {
+            DependencyService.RegisterSingleton<INativeFeatures>(new NoStoreLinks());
+            try
+            {
+                using var phone = new TestPhone().Insert(new UsageDetails { UsageCount = 0 }).Start();
+                phone.Answer("Yes").Answer("Sure!");
+                Assert.StartsWith("== MainPage", phone.Screen);
+                phone.Tap("[<F035C>]").Tap("[Rate the App]");
+                Assert.StartsWith("== MainPage", phone.Screen);
+            }
+            finally
+            {
+                DependencyService.Register<INativeFeatures, TestKnit.Droid.Classes.NativeFeatures>();
+            }
         }
 
         [Fact]
