@@ -20,7 +20,7 @@ namespace TestKnit
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ShopListingPage : ContentPage
     {
-        private static ObservableCollection<ShopViewModel> _shopListing { get; set; }
+        private ObservableCollection<ShopViewModel> _shopListing { get; set; }
 
         // Firebase
         private readonly IFirebaseAnalyticsService _firebaseService;
@@ -225,9 +225,9 @@ namespace TestKnit
             }
             catch (Exception ex)
             {
-                // On any failure the listing is replaced by an empty collection and the message
-                // and stack trace are logged. The page is never left half filled by an exception.
-                _shopListing = new ObservableCollection<ShopViewModel>();
+                // On any failure the bound listing is emptied and the message and stack trace are
+                // logged. The page is never left half filled by an exception.
+                _shopListing.Clear();
 
                 _firebaseService?.LogEvent(FirebaseEvents.Error_LoadingShopListing2, $"Exception={ex.Message}, ST={ex.StackTrace}");
             }

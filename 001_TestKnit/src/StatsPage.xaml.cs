@@ -22,10 +22,9 @@ namespace TestKnit
         private FrequencyStats _currentFrequency;
 
         /// <summary>
-        /// Static and replaced in each constructor, so every StatsPage instance shares whichever
-        /// list was created last.
+        /// Each StatsPage instance has its own list, bound to its own layout.
         /// </summary>
-        private static ObservableCollection<RowStatsViewModel> _rowStatsList { get; set; }
+        private ObservableCollection<RowStatsViewModel> _rowStatsList { get; set; }
         private static bool _isUserPremium { get; set; }
 
         public StatsPage()

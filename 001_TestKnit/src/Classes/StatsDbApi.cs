@@ -204,7 +204,7 @@ namespace TestKnit.Classes
         /// </summary>
         int GetWidthCell(int maxWidth, int maxRowCount, int rowCount)
         {
-            if (rowCount == maxRowCount)
+            if (rowCount == maxRowCount && rowCount > 0)
             {
                 return maxWidth;
             }
