@@ -1,110 +1,384 @@
+using System;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Threading.Tasks;
+using TestKnit.Classes;
+using TestKnit.Helpers;
+using TestKnit.Interfaces;
+using TestKnit.Resources;
+using TestKnit.ViewModels;
+using Xamarin.Essentials;
 using Xamarin.Forms;
-using Xamarin.Forms.PancakeView;
 
-namespace TestKnit {
-    public partial class MainPage : ContentPage {
-        private sealed partial class ProjectItemTemplate {
-            internal MainPage root;
+namespace TestKnit
+{
+    public partial class MainPage : ContentPage
+    {
+        #region *** Fields ***
 
-            /// <summary>
-            /// Builds one project card: a row with the tappable content (pin button, name and parts
-            /// labels) growing to fill the width, followed by a fixed-width edit button.
-            /// </summary>
-            internal object LoadDataTemplate() {
-                var card = new PancakeView();
-                card.CornerRadius = new CornerRadius(0, 7, 0, 7);
-                card.Margin = new Thickness(0, 5, 0, 5);
-                card.Padding = new Thickness(0, 7);
-                card.SetAppThemeColor(VisualElement.BackgroundColorProperty, Color.White, (Color)FindResource("BgDarken"));
-                card.Shadow = new DropShadow { BlurRadius = 5f };
+        private readonly IKnitProjectAPI _IKnitProjectAPI;
+        readonly IFirebaseAnalyticsService _firebaseService;
+        readonly IStatsDbApi _statsDbApi;
+        readonly IAppRating _appRating;
+        readonly INativeFeatures _nativeFeatures;
+        readonly IDbHelper _dbHelper;
+        readonly PremiumHelper _premiumHelper;
+        private bool? _isDarkThemeOn;
+        private ProjectStatuses _currentSelectedTab;
+        private const int _limitProjectNumberForFreeUsers = 2;
+        #endregion
 
-                var row = new FlexLayout();
-                // A headless layout is not rendered as its own native view, which cuts view depth
-                // for every card in the list.
-                CompressedLayout.SetIsHeadless(row, true);
+        #region *** Properties ***
 
-                var content = new FlexLayout();
-                FlexLayout.SetGrow(content, 1f);
-                // The project Id is carried in ClassId so the tap handler can tell which card was
-                // tapped, since a tap gesture has no command parameter set here.
-                content.SetBinding(Element.ClassIdProperty, "Id");
-                var tap = new TapGestureRecognizer();
-                tap.Tapped += root.Button_NavigateToNextPage;
-                content.GestureRecognizers.Add(tap);
+        private ObservableCollection<KnitProjectViewModel> _knitProjectsList { get; set; }
+        public static int _currentProjectCount { get; set; }
+        public static int _mainRowCountStat { get; set; }
+        private static bool _firstLaunch { get; set; }
+        #endregion
 
-                var pinButton = new Button();
-                pinButton.Text = "\uDB82\uDD31";
-                pinButton.FontFamily = (string)FindResource("IconFont");
-                pinButton.BackgroundColor = Color.Transparent;
-                pinButton.Padding = new Thickness(22, 0, 0, 0);
-                pinButton.FontSize = 32;
-                pinButton.SetBinding(Button.TextColorProperty, "PinColor");
-                // Fixed bases of 55 and 70 keep both icon buttons the same width on every card, so
-                // the text column lines up across the list.
-                FlexLayout.SetBasis(pinButton, new FlexBasis(55));
-                pinButton.Clicked += root.Button_PinProject;
-                // The pin and edit handlers receive the project Id through CommandParameter, bound
-                // the same way as ClassId above.
-                pinButton.SetBinding(Button.CommandParameterProperty, "Id");
-                pinButton.Margin = new Thickness(0);
-                content.Children.Add(pinButton);
-
-                var textStack = new StackLayout();
-                FlexLayout.SetGrow(textStack, 1f);
-                textStack.Padding = new Thickness(20, 4, 0, 0);
-                textStack.Margin = new Thickness(0);
-
-                var nameLabel = new Label();
-                nameLabel.FontSize = 16;
-                nameLabel.Margin = new Thickness(0);
-                nameLabel.SetBinding(Label.PaddingProperty, "Padding");
-                nameLabel.SetAppThemeColor(Label.TextColorProperty, (Color)FindResource("BaseColor"), (Color)FindResource("OffWhite"));
-                nameLabel.SetBinding(Label.TextProperty, "ProjectName");
-                textStack.Children.Add(nameLabel);
-
-                var partsLabel = new Label();
-                partsLabel.FontSize = 12;
-                partsLabel.Margin = new Thickness(0);
-                partsLabel.Padding = new Thickness(0);
-                // Pulls the parts line up by 5 units to sit tight under the project name.
-                partsLabel.TranslationY = -5d;
-                partsLabel.FontFamily = "sans-serif";
-                partsLabel.SetAppThemeColor(Label.TextColorProperty, (Color)FindResource("GreyDark"), (Color)FindResource("GreyLighter"));
-                partsLabel.SetBinding(Label.TextProperty, "MultipartLabel");
-                textStack.Children.Add(partsLabel);
-
-                content.Children.Add(textStack);
-                row.Children.Add(content);
-
-                var editButton = new Button();
-                FlexLayout.SetBasis(editButton, new FlexBasis(70));
-                editButton.Text = "\uDB80\uDDD8";
-                editButton.BackgroundColor = Color.Transparent;
-                editButton.Margin = new Thickness(0);
-                editButton.Padding = new Thickness(15, 0);
-                editButton.FontFamily = (string)FindResource("IconFont");
-                editButton.FontSize = 40;
-                // A fixed grey, so the edit icon looks the same in light and dark themes.
-                editButton.TextColor = new Color(0.5607843399047852, 0.5607843399047852, 0.5607843399047852, 1);
-                editButton.Clicked += root.Button_EditProject;
-                editButton.SetBinding(Button.CommandParameterProperty, "Id");
-                row.Children.Add(editButton);
-
-                card.Content = row;
-                return card;
+        #region *** Constructer ***
+        public MainPage()
+        {
+            InitializeComponent();
+            DeviceDisplay.KeepScreenOn = true;
+            NavigationPage.SetHasNavigationBar(this, false);
+            // The database warning is skipped once _firstLaunch is set, so only the first page
+            // instance can show it.
+            if ( !_firstLaunch && string.IsNullOrEmpty(App._ddbLocation))
+            {
+                DisplayAlert("Database Error", "Can't connect to Database", "Ok");
             }
 
-            /// <summary>
-            /// Looks the key up in the page's own resources first, then falls back to the
-            /// application's resources. The fallback indexer throws KeyNotFoundException if neither
-            /// dictionary has the key.
-            /// </summary>
-            private object FindResource(string key) {
-                if (root.Resources != null && root.Resources.TryGetValue(key, out var value))
-                    return value;
-                var found = Application.Current.Resources[key];
-                return found is OnPlatform<string> onPlatform ? (string)onPlatform : found;
+            _firebaseService = DependencyService.Get<IFirebaseAnalyticsService>();
+            _IKnitProjectAPI = new KnitProjectAPI();
+            _nativeFeatures = DependencyService.Get<INativeFeatures>();
+            _appRating = new AppRating();
+            _premiumHelper = new PremiumHelper();
+            _statsDbApi = new StatsDbApi();
+            _dbHelper = new DbHelper();
+            _knitProjectsList = new ObservableCollection<KnitProjectViewModel>();
+
+
+            var type = typeof(MainPage);
+            bg_icon1.Source = ImageSource.FromResource("TestKnit.Assets.Images.bg_icon.png", type);
+            bg_icon2.Source = ImageSource.FromResource("TestKnit.Assets.Images.bg_icon.png", type);
+
+            BindableLayout.SetItemsSource(List_KnitProjects_Layout, _knitProjectsList);
+        }
+        #endregion
+
+        #region *** Methods ***
+
+        protected override async void OnAppearing()
+        {
+            _isDarkThemeOn = _dbHelper.IsDarkThemeOn();
+            // Every appearance resets to the Active tab, so returning from another page never
+            // lands on Archive.
+            _currentSelectedTab = ProjectStatuses.Active;
+            UnFocusAndFocusTabButton(Label_Menu_Archive, Label_Menu_Active);
+
+            var isPremiumUser = await _premiumHelper.IsUserPremium();
+
+            // The list must be loaded before GetMainRowsStat, because the fallback sum checks
+            // _knitProjectsList.Any().
+            UpdateProjectList(_currentSelectedTab);
+            GetMainRowsStat();
+
+            if (!isPremiumUser)
+            {
+                Button_BuyApp_Name.IsVisible = true;
+                AdsContainer.IsVisible = true;
+            }
+
+            // _firstLaunch is static, so it outlives this page instance. The rating check runs
+            // once per process, on the first appearance.
+            if (!_firstLaunch)
+            {
+                await AskForRating();
+                _firstLaunch = true;
             }
         }
+
+        private void GetMainRowsStat()
+        {
+            try
+            {
+                //Try to find database value
+                _mainRowCountStat = _statsDbApi.GetMainRowCount();
+
+                // If database value is empty, then calculate the main rows
+                if (_mainRowCountStat <= 0 && _knitProjectsList.Any())
+                {
+                    _mainRowCountStat = _statsDbApi.GetSumCurrentRowCounts();
+                }
+
+                // Format: millions
+                if (_mainRowCountStat > 999999)
+                {
+                    var rounded = Math.Round((_mainRowCountStat / 1000000.0), 1, MidpointRounding.AwayFromZero);
+                    mainRowCountStatLabel.Text = $"{rounded}m";
+                }
+
+                //Format: thousands
+                else if (_mainRowCountStat > 999)
+                {
+                    var rounded = Math.Round(_mainRowCountStat / 1000.0, 1, MidpointRounding.AwayFromZero);
+                    mainRowCountStatLabel.Text = $"{rounded}k";
+                }
+                else
+                {
+                    mainRowCountStatLabel.Text = _mainRowCountStat.ToString();
+                }
+            }
+            catch (Exception exception)
+            {
+                _firebaseService?.LogEvent(FirebaseEvents.Error_GettingMainRowCountStat, exception.Message);
+                // On failure the label shows whatever value was last assigned, without formatting.
+                mainRowCountStatLabel.Text = _mainRowCountStat.ToString();
+            }
+        }
+
+        private async Task AskForRating()
+        {
+            var usageDetails = _appRating.GetUsageDetails();
+            if (usageDetails.HasAlreadyRated) return;
+
+            if (usageDetails.UsageCount <= 0)
+            {
+                var answer = await DisplayActionSheet(AppResources.MPQuestionReview, AppResources.CloseWord, null, AppResources.YesWord, AppResources.NoWord);
+                // An empty answer means the sheet was dismissed without a choice. It is handled
+                // like Close: usage days reset and the prompt can come back later.
+                if (string.IsNullOrEmpty(answer) || (answer != null && answer == AppResources.CloseWord))
+                {
+                    _appRating.ResetDaysOfUsage();
+                    _firebaseService?.LogEvent(FirebaseEvents.RattingPopUp_Ignore);
+                }
+                else if (answer == AppResources.YesWord)
+                {
+                    var validAnswer = await DisplayAlert(AppResources.MPPositiveTitle, AppResources.MPPositiveMessage, AppResources.MPPositiveOptOne, AppResources.MPPositiveOptTwo);
+                    if ( validAnswer )
+                    {
+                        // The flag is saved before the browser opens, so a failed launch still
+                        // counts as rated and the prompt is not shown again.
+                        usageDetails.HasAlreadyRated = true;
+                        _appRating.UpdateUsageDetails(usageDetails);
+                        try
+                        {
+                            await Browser.OpenAsync(_nativeFeatures.GetAppReviewLink(), BrowserLaunchMode.SystemPreferred);
+                        }
+                        catch
+                        {
+                            // If the review link cannot be opened, the general store link is tried
+                            // instead. If that fails too, nothing more is tried.
+                            try
+                            {
+                                await Browser.OpenAsync(_nativeFeatures.GetStoreLink(), BrowserLaunchMode.SystemPreferred);
+                            }
+                            catch { }
+                        }
+                    }
+                    else
+                    {
+                        _appRating.ResetDaysOfUsage();
+                    }
+                    // This event is logged for every Yes, whether or not the follow-up alert was
+                    // confirmed.
+                    _firebaseService?.LogEvent(FirebaseEvents.RattingPopUp_Yes);
+
+                }
+                else if (answer == AppResources.NoWord)
+                {
+                    // Declining also sets HasAlreadyRated, so the early return stops any later
+                    // prompt.
+                    usageDetails.HasAlreadyRated = true;
+                    _appRating.UpdateUsageDetails(usageDetails);
+                    await DisplayAlert(AppResources.ThankYouWord, AppResources.MPNegativeMessage, AppResources.CloseWord);
+                    _firebaseService?.LogEvent(FirebaseEvents.RattingPopUp_No);
+                }
+            }
+            else
+            {
+                _appRating.UpdateUsageDetails(usageDetails);
+            }
+        }
+
+        private async void Button_PinProject(object sender, EventArgs e)
+        {
+            var strIdValue = ((Button)sender).CommandParameter.ToString();
+
+            if (!string.IsNullOrEmpty(strIdValue) && int.TryParse(strIdValue, out var parsedValue))
+            {
+                _IKnitProjectAPI.SwitchPinProperty(parsedValue);
+                // The short delay gives the pin change time to settle before the list is read
+                // back.
+                await Task.Delay(15);
+                UpdateProjectList(_currentSelectedTab);
+            }
+        }
+        private void UpdateProjectList(ProjectStatuses type)
+        {
+            try
+            {
+                var getAllProjects = _IKnitProjectAPI.GetAllProjects(type);
+
+                if (_knitProjectsList != null) _knitProjectsList.Clear();
+
+                // _currentProjectCount counts only the projects in the tab being shown. The
+                // free-user limit check in Nav_AddProject therefore depends on which tab was last
+                // loaded.
+                _currentProjectCount = 0;
+
+                if (getAllProjects.Any())
+                {
+                    Label_NoProject.IsVisible = false;
+
+                    foreach (var item in getAllProjects)
+                    {
+                        _currentProjectCount++;
+                        _knitProjectsList.Add(item);
+                    }
+                }
+                else if (type == ProjectStatuses.Archive)
+                {
+                    Label_NoProject.IsVisible = true;
+                }
+            }
+            catch (Exception exception)
+            {
+                _firebaseService?.LogEvent(FirebaseEvents.Error_DisplayProjectList, exception.Message);
+            }
+        }
+
+
+        #endregion
+
+        #region *** Pop-ups and navigation ***
+
+        private async void Nav_AddProject(object sender, EventArgs e)
+        {
+            // Premium users skip the limit check. Free users can add a project only while fewer
+            // than _limitProjectNumberForFreeUsers (2) are listed.
+            if (await _premiumHelper.IsUserPremium() || _currentProjectCount < _limitProjectNumberForFreeUsers)
+            {
+                try
+                {
+                    var nav_AddProject = new AddOrEditProjectPage(_currentProjectCount);
+                    await Navigation.PushAsync(nav_AddProject);
+                }
+                catch (Exception exception)
+                {
+                    await DisplayAlert("ERROR", exception.Message, "Ok");
+                }
+            }
+            else
+            {
+                Purchase_Modal_Container.IsVisible = true;
+                _firebaseService?.LogEvent(FirebaseEvents.UserSawBuyPopUp);
+            }
+        }
+
+        private async void Button_NavigateToNextPage(object sender, EventArgs e)
+        {
+            var strIdValue = ((FlexLayout)sender).ClassId;
+            if (!string.IsNullOrEmpty(strIdValue) && int.TryParse(strIdValue, out var parsedValue))
+            {
+                // First() throws if the tapped Id is not in the current list, and no handler
+                // catches it.
+                var selectedItem = _knitProjectsList.Where(x => x.Id == parsedValue).First();
+                // The default sub-project is looked up even when the multi-part branch does not
+                // use it.
+                var defaultSubProject = _IKnitProjectAPI.GetDefaultSubProjectId(parsedValue);
+
+                if (!selectedItem.HasMultiParts)
+                {
+                    await (Navigation.PushAsync(new RowCountPage(selectedItem.Id, defaultSubProject, selectedItem.ProjectName, null)));
+                }
+                else
+                {
+                    await (Navigation.PushAsync(new SubProjectPage(selectedItem.Id, selectedItem.ProjectName)));
+                }
+            }
+            else
+            {
+                await DisplayAlert("Error", "Cannot access project Id", "Ok");
+            }
+        }
+
+        private async void Button_EditProject(object sender, EventArgs e)
+        {
+            var strIdValue = ((Button)sender).CommandParameter.ToString();
+            if (!string.IsNullOrEmpty(strIdValue) && int.TryParse(strIdValue, out var parsedValue))
+            {
+                var addOrEditProjectPage = new AddOrEditProjectPage(_currentProjectCount, parsedValue);
+                await Navigation.PushAsync(addOrEditProjectPage);
+            }
+        }
+
+        private void Label_Menu_Active_Project(object sender, EventArgs e)
+        {
+            UnFocusAndFocusTabButton(Label_Menu_Archive, Label_Menu_Active);
+            UpdateProjectList(ProjectStatuses.Active);
+            // The tab is recorded after the list reloads. UpdateProjectList gets its status as an
+            // argument, so the order does not matter here.
+            _currentSelectedTab = ProjectStatuses.Active;
+        }
+
+        private async void Label_Menu_Archive_Project(object sender, EventArgs e)
+        {
+            // The Archive tab is a premium feature. Free users get the purchase modal and the tab
+            // stays unchanged.
+            if (await _premiumHelper.IsUserPremium())
+            {
+                UnFocusAndFocusTabButton(Label_Menu_Active, Label_Menu_Archive);
+                UpdateProjectList(ProjectStatuses.Archive);
+                _currentSelectedTab = ProjectStatuses.Archive;
+            }
+            else
+            {
+                Purchase_Modal_Container.IsVisible = true;
+                _firebaseService?.LogEvent(FirebaseEvents.UserSawBuyPopUp);
+            }
+        }
+
+
+        private void UnFocusAndFocusTabButton(Label unfocusBtn, Label focusBtn)
+        {
+            unfocusBtn.TextColor = (Color)Application.Current.Resources["BaseColor"];
+            unfocusBtn.BackgroundColor = Color.Transparent;
+            // The focused tab inverts its colours for the dark theme. A null theme value is
+            // treated as light.
+            focusBtn.TextColor = _isDarkThemeOn == true ? Color.White : (Color)Application.Current.Resources["BaseColor"];
+            focusBtn.BackgroundColor = _isDarkThemeOn == true ? (Color)Application.Current.Resources["BaseColor"] : Color.White;
+        }
+
+        private async void Button_Close_Modal(object sender, EventArgs e)
+        {
+            Purchase_Modal_Container.IsVisible = false;
+
+            // Premium status is checked again on close, so a purchase made from the modal hides
+            // ads and the buy button right away.
+            if (!await _premiumHelper.IsUserPremium())
+            {
+                AdsContainer.IsVisible = true;
+                Button_BuyApp_Name.IsVisible = true;
+            }
+            else
+            {
+                AdsContainer.IsVisible = false;
+                Button_BuyApp_Name.IsVisible = false;
+            }
+        }
+
+        private void Button_Buy(object sender, EventArgs e)
+        {
+            Purchase_Modal_Container.IsVisible = true;
+            _firebaseService?.LogEvent(FirebaseEvents.UserSawBuyPopUp);
+        }
+
+        private void Button_Menu(object sender, EventArgs e)
+        {
+            Shell.Current.FlyoutIsPresented = true;
+        }
+        #endregion
     }
 }
