@@ -116,7 +116,7 @@ namespace TestKnit
 
             var menuButton = new Button
             {
-                Text = "\uDB80\uDF5C",
+                Text = "\U000F035C",
                 Background = new SolidColorBrush(Color.Transparent),
                 FontSize = 37,
                 Padding = new Thickness(0),
@@ -141,7 +141,7 @@ namespace TestKnit
 
             var addButton = new Button
             {
-                Text = "\uDB81\uDC15",
+                Text = "\U000F0415",
                 Background = new SolidColorBrush(Color.Transparent),
                 FontSize = 35,
                 Padding = new Thickness(0),
@@ -279,7 +279,7 @@ namespace TestKnit
             var closeButton = new Button
             {
                 TextColor = GetResource<Color>("GreyLight"),
-                Text = "\uDB80\uDD59",
+                Text = "\U000F0159",
                 FontSize = 40,
                 BackgroundColor = Color.Transparent,
                 Margin = new Thickness(10),

@@ -33,7 +33,7 @@ namespace TestKnit {
                 content.GestureRecognizers.Add(tap);
 
                 var pinButton = new Button();
-                pinButton.Text = "\uDB82\uDD31";
+                pinButton.Text = "\U000F0931";
                 pinButton.FontFamily = (string)FindResource("IconFont");
                 pinButton.BackgroundColor = Color.Transparent;
                 pinButton.Padding = new Thickness(22, 0, 0, 0);
@@ -78,7 +78,7 @@ namespace TestKnit {
 
                 var editButton = new Button();
                 FlexLayout.SetBasis(editButton, new FlexBasis(70));
-                editButton.Text = "\uDB80\uDDD8";
+                editButton.Text = "\U000F01D8";
                 editButton.BackgroundColor = Color.Transparent;
                 editButton.Margin = new Thickness(0);
                 editButton.Padding = new Thickness(15, 0);

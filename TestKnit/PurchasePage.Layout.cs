@@ -31,7 +31,7 @@ namespace TestKnit
 		{
 			var icon = new Label
 			{
-				Text = "\uDB81\uDF91",
+				Text = "\U000F0791",
 				FontSize = 20,
 				TextColor = FindResource<Color>("PinkColor"),
 				FontFamily = FindResource<string>("IconFont")

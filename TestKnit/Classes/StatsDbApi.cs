@@ -82,7 +82,7 @@ namespace TestKnit.Classes
                 rowStats.Add(new RowStatsViewModel
                 {
                     LabelName = SetRowStatsLabelName(frequency, i, i > 7),
-                    RowCount = "\uDB80\uDF3E" + " " + AppResources.MPBuyButton,
+                    RowCount = "\U000F033E" + " " + AppResources.MPBuyButton,
                     StatsCellWidth = 175,
                     FontSize = 16
                 });
