@@ -36,7 +36,7 @@ namespace TestKnit
         private static bool _firstLaunch { get; set; }
         #endregion
 
-        #region *** Constructer ***
+        #region *** Constructor ***
         public MainPage()
         {
             InitializeComponent();

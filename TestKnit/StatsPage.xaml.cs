@@ -41,9 +41,9 @@ namespace TestKnit
             // catch.
             _screenWidth = (double)(Application.Current?.MainPage?.Width ?? 150);
             _rowStatsList = new ObservableCollection<RowStatsViewModel>();
-            var assembly = typeof(MainPage);
-            bg_icon1.Source = ImageSource.FromResource("TestKnit.Assets.Images.bg_icon.png", assembly);
-            bg_icon2.Source = ImageSource.FromResource("TestKnit.Assets.Images.bg_icon.png", assembly);
+            var type = typeof(MainPage);
+            bg_icon1.Source = ImageSource.FromResource("TestKnit.Assets.Images.bg_icon.png", type);
+            bg_icon2.Source = ImageSource.FromResource("TestKnit.Assets.Images.bg_icon.png", type);
             // The layout observes this collection, so LoadData clears and refills it in place
             // rather than assigning a new list.
             BindableLayout.SetItemsSource(List_RowStats_Layout, _rowStatsList);

@@ -40,12 +40,12 @@ namespace TestKnit.Interfaces
                         if (!knitProject.HasMultiParts)
                         {
                             conn.CreateTable<KnitSubProject>();
-                            var KnitSubProject = new KnitSubProject
+                            var subProject = new KnitSubProject
                             {
                                 MainProjectId = knitProject.Id,
                                 PartName = "Main Part"
                             };
-                            return conn.Insert(KnitSubProject) > 0;
+                            return conn.Insert(subProject) > 0;
                         }
                         return true;
                     }
@@ -114,10 +114,10 @@ namespace TestKnit.Interfaces
 
                     // The sort is done by the query before the type filter is applied in memory,
                     // so the filtered list keeps this order.
-                    var tryit = conn.Table<KnitProject>().OrderByDescending(x => x.IsPinned).ThenByDescending(x => x.Id).ToList().ToList();
-                    if(tryit.Any())
+                    var sortedProjects = conn.Table<KnitProject>().OrderByDescending(x => x.IsPinned).ThenByDescending(x => x.Id).ToList();
+                    if(sortedProjects.Any())
                     {
-                        var allProj = tryit.Where(x => x.ProjectType == (int)type).ToList();
+                        var allProj = sortedProjects.Where(x => x.ProjectType == (int)type).ToList();
                         if (allProj.Any())
                         {
                             foreach (var proj in allProj)
