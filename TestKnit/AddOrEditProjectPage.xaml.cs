@@ -30,13 +30,13 @@ namespace TestKnit
         {
             InitializeComponent();
             // The screen is kept awake for as long as this page is in use.
-            Xamarin.Essentials.DeviceDisplay.KeepScreenOn = true;
+            DeviceDisplay.KeepScreenOn = true;
             NavigationPage.SetHasNavigationBar(this, false);
             // The window resizes when the soft keyboard opens, so the lower inputs can still be
             // scrolled into view on Android.
-            Xamarin.Forms.Application.Current
+            Application.Current
                 .On<Xamarin.Forms.PlatformConfiguration.Android>()
-                .UseWindowSoftInputModeAdjust(Xamarin.Forms.PlatformConfiguration.AndroidSpecific.WindowSoftInputModeAdjust.Resize);
+                .UseWindowSoftInputModeAdjust(WindowSoftInputModeAdjust.Resize);
 
 
             _firebaseService = DependencyService.Get<IFirebaseAnalyticsService>();
@@ -53,7 +53,7 @@ namespace TestKnit
 
             // The delete button shows only when an id is passed, meaning an existing project is
             // being edited.
-            DeleteProjectButton.IsVisible = projectPageId != null ? true : false;
+            DeleteProjectButton.IsVisible = projectPageId != null;
 
             if (projectPageId == null)
             {
@@ -231,7 +231,7 @@ namespace TestKnit
                 _knitProject.DyeLot != DyeLot.Text ||
                 _knitProject.SecondCounterVisible != SecondCountSwitch.IsToggled ||
                 _knitProject.StopwatchVisible != StopwatchSwitch.IsToggled ||
-                (int)_knitProject.ProjectType != (int)ProjectStatus.SelectedIndex)
+                (int)_knitProject.ProjectType != ProjectStatus.SelectedIndex)
             {
                 //Unsaved change
                 if (await DisplayAlert(AppResources.ASPTitlePopUpB, AppResources.ASPMessagePopUpB, AppResources.YesWord, AppResources.CancelWord))

@@ -5,7 +5,9 @@ using TestKnit.Models;
 using TestKnit.Resources;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 using Xamarin.Forms.Xaml;
+using Application = Xamarin.Forms.Application;
 
 namespace TestKnit
 {
@@ -64,7 +66,7 @@ namespace TestKnit
             DeviceDisplay.KeepScreenOn = true;
             NavigationPage.SetHasNavigationBar(this, false);
 
-            Xamarin.Forms.PlatformConfiguration.AndroidSpecific.Application.UseWindowSoftInputModeAdjust(Xamarin.Forms.Application.Current.On<Xamarin.Forms.PlatformConfiguration.Android>(), Xamarin.Forms.PlatformConfiguration.AndroidSpecific.WindowSoftInputModeAdjust.Resize);
+            Application.Current.On<Xamarin.Forms.PlatformConfiguration.Android>().UseWindowSoftInputModeAdjust(WindowSoftInputModeAdjust.Resize);
 
             _mainProjectId = mainProjectId;
             _mainProjectName = mainProjectName;

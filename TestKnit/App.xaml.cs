@@ -35,7 +35,7 @@ namespace TestKnit
             var isDarkOn = _dbHelper.IsDarkThemeOn();
             // usuario ja ativou o modo dark
             if (isDarkOn != null)
-                Current.UserAppTheme = isDarkOn.Value == true ? OSAppTheme.Dark : OSAppTheme.Light;
+                Current.UserAppTheme = isDarkOn.Value ? OSAppTheme.Dark : OSAppTheme.Light;
 
 
 

@@ -1,6 +1,7 @@
 using System;
 using TestKnit.Interfaces;
 using TestKnit.Models;
+using TestKnit.Resources;
 using Xamarin;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -36,7 +37,7 @@ namespace TestKnit
             ShareTextRequest request = new ShareTextRequest
             {
                 Text = storeLink,
-                Title = TestKnit.Resources.AppResources.SharePopUpTitle
+                Title = AppResources.SharePopUpTitle
             };
             await Share.RequestAsync(request);
         }

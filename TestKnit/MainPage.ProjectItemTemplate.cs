@@ -85,7 +85,7 @@ namespace TestKnit {
                 editButton.FontFamily = (string)FindResource("IconFont");
                 editButton.FontSize = 40;
                 // A fixed grey, so the edit icon looks the same in light and dark themes.
-                editButton.TextColor = new Color(0.5607843399047852, 0.5607843399047852, 0.5607843399047852, 1);
+                editButton.TextColor = Color.FromHex("#8F8F8F");
                 editButton.Clicked += root.Button_EditProject;
                 editButton.SetBinding(Button.CommandParameterProperty, "Id");
                 row.Children.Add(editButton);

@@ -148,7 +148,7 @@ namespace TestKnit
                 var answer = await DisplayActionSheet(AppResources.MPQuestionReview, AppResources.CloseWord, null, AppResources.YesWord, AppResources.NoWord);
                 // An empty answer means the sheet was dismissed without a choice. It is handled
                 // like Close: usage days reset and the prompt can come back later.
-                if (string.IsNullOrEmpty(answer) || (answer != null && answer == AppResources.CloseWord))
+                if (string.IsNullOrEmpty(answer) || answer == AppResources.CloseWord)
                 {
                     _appRating.ResetDaysOfUsage();
                     _firebaseService?.LogEvent(FirebaseEvents.RattingPopUp_Ignore);
@@ -291,11 +291,11 @@ namespace TestKnit
 
                 if (!selectedItem.HasMultiParts)
                 {
-                    await (Navigation.PushAsync(new RowCountPage(selectedItem.Id, defaultSubProject, selectedItem.ProjectName, null)));
+                    await Navigation.PushAsync(new RowCountPage(selectedItem.Id, defaultSubProject, selectedItem.ProjectName, null));
                 }
                 else
                 {
-                    await (Navigation.PushAsync(new SubProjectPage(selectedItem.Id, selectedItem.ProjectName)));
+                    await Navigation.PushAsync(new SubProjectPage(selectedItem.Id, selectedItem.ProjectName));
                 }
             }
             else

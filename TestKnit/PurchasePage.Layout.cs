@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Xamarin.Forms;
+using Xamarin.Forms.PancakeView;
 
 using TestKnit.Resources;
 
@@ -14,7 +15,7 @@ namespace TestKnit
 		/// Label_Issue_Container and Button_Restore start hidden; nothing in this file makes them
 		/// visible.
 		/// </summary>
-		private Xamarin.Forms.PancakeView.PancakeView Label_Issue_Container;
+		private PancakeView Label_Issue_Container;
 		private Label Label_Issue;
 		private Button Button_Buy;
 		private Button Button_Restore;
@@ -84,7 +85,7 @@ namespace TestKnit
 				FontSize = 16
 			};
 
-			Label_Issue_Container = new Xamarin.Forms.PancakeView.PancakeView
+			Label_Issue_Container = new PancakeView
 			{
 				StyleId = "Label_Issue_Container",
 				Padding = new Thickness(10, 5),
@@ -126,14 +127,14 @@ namespace TestKnit
 			Button_Restore.Clicked += Button_Buy_Handler;
 			container.Children.Add(Button_Restore);
 
-			var panel = new Xamarin.Forms.PancakeView.PancakeView
+			var panel = new PancakeView
 			{
 				CornerRadius = 10,
 				VerticalOptions = LayoutOptions.Fill,
 				HorizontalOptions = LayoutOptions.Fill,
 				Margin = new Thickness(25, 100, 25, 90),
 				Padding = new Thickness(20, 30, 20, 10),
-				Shadow = new Xamarin.Forms.PancakeView.DropShadow { BlurRadius = 20 },
+				Shadow = new DropShadow { BlurRadius = 20 },
 				Content = container
 			};
 			AbsoluteLayout.SetLayoutBounds(panel, new Rectangle(0, 0, 1, 1));

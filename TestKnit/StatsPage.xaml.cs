@@ -39,7 +39,7 @@ namespace TestKnit
             // Placeholder width only; OnAppearing recomputes it once the main page has a real
             // size. Before layout MainPage.Width can be -1, which the null fallback does not
             // catch.
-            _screenWidth = (double)(Application.Current?.MainPage?.Width ?? 150);
+            _screenWidth = Application.Current?.MainPage?.Width ?? 150;
             _rowStatsList = new ObservableCollection<RowStatsViewModel>();
             var type = typeof(MainPage);
             bg_icon1.Source = ImageSource.FromResource("TestKnit.Assets.Images.bg_icon.png", type);
@@ -53,7 +53,7 @@ namespace TestKnit
         {
             // Subtracts 150 to leave room for the fixed 100-wide label cell and margins, so a full
             // bar fits beside it. With no main page this gives 300 - 150 = 150.
-            _screenWidth = (double)(Application.Current?.MainPage?.Width ?? 300) - 150;
+            _screenWidth = (Application.Current?.MainPage?.Width ?? 300) - 150;
             _isDarkThemeOn = _dbHelper.IsDarkThemeOn();
             UnFocusAndFocusTabButton(Label_Menu_Monthly, Label_Menu_Weekly);
             _currentFrequency = FrequencyStats.Weekly;
