@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using TestKnit.Interfaces;
-using TestKnit.Models;
 using TestKnit.Resources;
 using TestKnit.ViewModels;
 using TestKnit.Helpers;

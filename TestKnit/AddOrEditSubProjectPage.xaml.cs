@@ -1,4 +1,3 @@
-using System;
 using TestKnit.Helpers;
 using TestKnit.Interfaces;
 using TestKnit.Models;

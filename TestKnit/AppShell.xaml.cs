@@ -2,10 +2,8 @@ using System;
 using TestKnit.Interfaces;
 using TestKnit.Models;
 using TestKnit.Resources;
-using Xamarin;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 
 namespace TestKnit
 {

@@ -4,9 +4,6 @@ using Xamarin.Forms.PancakeView;
 using TestKnit.Controls;
 using TestKnit.Resources;
 
-
-using TestKnit.ViewModels;
-
 namespace TestKnit
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]

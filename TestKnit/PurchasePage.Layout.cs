@@ -1,16 +1,11 @@
-using System;
-using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.PancakeView;
-
 using TestKnit.Resources;
 
 namespace TestKnit
 {
 	public partial class PurchasePage : ContentView
 	{
-		bool ReloadScheduled = false;
-
 		/// <summary>
 		/// Label_Issue_Container and Button_Restore start hidden; nothing in this file makes them
 		/// visible.

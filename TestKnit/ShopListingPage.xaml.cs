@@ -13,7 +13,6 @@ using Xamarin.Essentials;
 using TestKnit.Resources;
 using TestKnit.Interfaces;
 using TestKnit.ViewModels;
-using Color = Xamarin.Forms.Color;
 
 namespace TestKnit
 {

@@ -2,7 +2,6 @@ using SQLite;
 using TestKnit.Interfaces;
 using TestKnit.Models;
 using Xamarin.Forms;
-using System.Linq;
 
 namespace TestKnit.Classes
 {

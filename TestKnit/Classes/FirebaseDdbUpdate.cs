@@ -1,7 +1,6 @@
 using Firebase.Database;
 using Firebase.Database.Query;
 using System.Threading.Tasks;
-using TestKnit.Helpers;
 using TestKnit.Interfaces;
 using TestKnit.Models;
 

@@ -1,8 +1,6 @@
 using System;
-using System.Linq;
 using TestKnit.Interfaces;
 using TestKnit.Models;
-using TestKnit.ViewModels;
 using Xamarin.Forms;
 
 namespace TestKnit.Classes

@@ -1,4 +1,3 @@
-using System.Linq;
 using TestKnit.Models;
 
 namespace TestKnit.Interfaces
